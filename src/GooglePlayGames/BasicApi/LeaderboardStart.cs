@@ -1,0 +1,9 @@
+namespace GooglePlayGames.BasicApi {
+    /// <summary>
+    /// Values start at 1, so a default 0 names no member.
+    /// </summary>
+    public enum LeaderboardStart {
+        TopScores = 1,
+        PlayerCentered = 2
+    }
+}

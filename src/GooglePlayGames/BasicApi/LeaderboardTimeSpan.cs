@@ -1,0 +1,10 @@
+namespace GooglePlayGames.BasicApi {
+    /// <summary>
+    /// Values start at 1, so a default 0 names no member.
+    /// </summary>
+    public enum LeaderboardTimeSpan {
+        Daily = 1,
+        Weekly = 2,
+        AllTime = 3
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LevelScore
+{
+    public static LevelScore instance = new LevelScore();
+
+    public float score;
+}
