@@ -47,6 +47,21 @@ namespace UnityEngine
             return (T)map[original];
         }
 
+        /// <summary>The live components of that type on active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in Host.objects)
+            {
+                T component = go.GetComponent<T>();
+                if (go.activeInHierarchy && component != null)
+                {
+                    found.Add(component);
+                }
+            }
+            return found.ToArray();
+        }
+
         static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
             GameObject go = new GameObject(source.name, source.transform is RectTransform ? typeof(RectTransform) : typeof(Transform));
