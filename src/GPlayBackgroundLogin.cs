@@ -38,7 +38,7 @@ public class GPlayBackgroundLogin
             case "ACHIEVEMENT_ID_COLLECTOR":
               Achievements.instance.CollectorUnlocked = true;
               break;
-            case "ACHIEVEMENT_ID_WHAT_A_SCORE":
+            case "ACHIEVEMENT_ID_SCORE_WHAT_SCORE":
               Achievements.instance.scoreWhatScoreUnlocked = true;
               break;
             case "ACHIEVEMENT_ID_GATEKEEPER":
@@ -47,7 +47,7 @@ public class GPlayBackgroundLogin
             case "ACHIEVEMENT_ID_SCOREMONGER":
               Achievements.instance.scoremongerUnlocked = true;
               break;
-            case "ACHIEVEMENT_ID_ACTIONS_PER_MINUTE":
+            case "ACHIEVEMENT_ID_APM":
               Achievements.instance.apmUnlocked = true;
               break;
           }

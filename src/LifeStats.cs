@@ -36,7 +36,7 @@ public class LifeStats : MonoBehaviour
     // Guards against division by zero when no time has passed.
     if (tapCount == 0 || lifeTime == 0)
       return 0;
-    // Integer division truncates before converting: 90 taps over 60 seconds gives 1.
-    return tapCount / lifeTime;
+    // Divided as floats: 90 taps over 60 seconds gives 1.5.
+    return (float)tapCount / lifeTime;
   }
 }
