@@ -154,7 +154,7 @@ public static class Scenes
 
         GameObject cameraObject = Make("Main Camera", null, true, 0f, -6f);
         cameraObject.transform.position = new Vector3(0f, 5f, -6f);
-        Camera camera = cameraObject.AddComponent<Camera>();
+        Camera camera = Add<Camera>(cameraObject, "backgroundColor", new Color(0.384f, 0.494f, 0.584f, 0f));
         moveCamera = Add<MoveCamera>(cameraObject, "target", tip.transform, "zLock", 6f);
         moveCamera.enabled = false;
         Add<BackgroundColour>(cameraObject, "gameCamera", camera, "colourCurve", Linear()).enabled = false;

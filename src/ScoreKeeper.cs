@@ -77,6 +77,7 @@ public class ScoreKeeper : MonoBehaviour {
 	}
 
 	public void FinishLevel() {
+		raceTimer.enabled = false; // Destroy only takes effect after this frame's updates
 		Destroy(raceTimer); // Stop the timer
 		levelFinished = true;
 

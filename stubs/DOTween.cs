@@ -104,13 +104,13 @@ namespace DG.Tweening
                 active = false;
                 return;
             }
-            Goto(elapsed + deltaTime);
+            elapsed += deltaTime;
+            Goto(elapsed);
         }
 
         internal virtual void Goto(float time)
         {
             apply = apply ?? setup();
-            elapsed = time;
             int loop = duration > 0f ? (int)(time / duration) : int.MaxValue;
             if (loops >= 0 && loop >= Math.Max(loops, 1))
             {

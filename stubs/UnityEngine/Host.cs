@@ -8,6 +8,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
+// The tests read the stand-ins' state.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("tests")]
+
 namespace UnityEngine
 {
     public class YieldInstruction
