@@ -5,74 +5,53 @@ using System;
 using UnityEngine;
 using GooglePlayGames.BasicApi;
 
-namespace GooglePlayGames
-{
-    public class PlayGamesPlatform
-    {
-        internal static bool activated;
+namespace GooglePlayGames {
+	public class PlayGamesPlatform {
+		internal static bool activated;
 
-        public static PlayGamesPlatform Instance { get; private set; }
+		public static PlayGamesPlatform Instance { get; private set; }
 
-        internal static void Reset()
-        {
-            Instance = null;
-            activated = false;
-        }
+		internal static void Reset() {
+			Instance = null;
+			activated = false;
+		}
 
-        public static void InitializeInstance(PlayGamesClientConfiguration configuration)
-        {
-            Instance = new PlayGamesPlatform();
-        }
+		public static void InitializeInstance(PlayGamesClientConfiguration configuration) {
+			Instance = new PlayGamesPlatform();
+		}
 
-        public static PlayGamesPlatform Activate()
-        {
-            activated = true;
-            return Instance = Instance ?? new PlayGamesPlatform();
-        }
+		public static PlayGamesPlatform Activate() {
+			activated = true;
+			return Instance = Instance ?? new PlayGamesPlatform();
+		}
 
-        public void ShowLeaderboardUI(string leaderboardId)
-        {
-            Social.scores.TryGetValue(leaderboardId ?? "", out var scores);
-            Console.WriteLine("Leaderboard " + leaderboardId + ": " + (scores == null ? "no scores" : string.Join(", ", scores)));
-        }
-    }
+		public void ShowLeaderboardUI(string leaderboardId) {
+			Social.scores.TryGetValue(leaderboardId ?? "", out var scores);
+			Console.WriteLine("Leaderboard " + leaderboardId + ": " + (scores == null ? "no scores" : string.Join(", ", scores)));
+		}
+	}
 }
 
-namespace GooglePlayGames.BasicApi
-{
-    public struct PlayGamesClientConfiguration
-    {
-        public class Builder
-        {
-            public PlayGamesClientConfiguration Build()
-            {
-                return new PlayGamesClientConfiguration();
-            }
-        }
-    }
+namespace GooglePlayGames.BasicApi {
+	public struct PlayGamesClientConfiguration {
+		public class Builder {
+			public PlayGamesClientConfiguration Build() {
+				return new PlayGamesClientConfiguration();
+			}
+		}
+	}
 
-    public enum CommonStatusCodes
-    {
-    }
+	public enum CommonStatusCodes { }
 }
 
-namespace GooglePlayGames.BasicApi.Multiplayer
-{
-    public class Invitation
-    {
-    }
+namespace GooglePlayGames.BasicApi.Multiplayer {
+	public class Invitation { }
 }
 
-namespace GooglePlayGames.Native.PInvoke
-{
-    public class PlatformConfiguration
-    {
-    }
+namespace GooglePlayGames.Native.PInvoke {
+	public class PlatformConfiguration { }
 }
 
-namespace Com.Google.Android.Gms.Common.Api
-{
-    public class Status
-    {
-    }
+namespace Com.Google.Android.Gms.Common.Api {
+	public class Status { }
 }
