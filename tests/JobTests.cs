@@ -63,6 +63,7 @@ public class JobTests
         Host.Run(0.5f);
 
         Assert.Equal(3, ZigZag.instance.previousLines.Count);
+        Assert.True(ZigZag.instance.previousLines[0].transform.localScale.z > 2f);
         Assert.True(Vector3.Distance(firstDirection, ZigZag.instance.previousLines[1].transform.forward) > 1f);
         Assert.True(ScoreKeeper.instance.score >= 5);
         Transform camera = Game.Find<MoveCamera>().transform;
@@ -190,22 +191,23 @@ public class JobTests
         Game.StartLevel("Race 1");
         Game.Find<PressPlay>().Play();
         Camera camera = Game.Find<Camera>();
-        Host.Run(1.1f);
-        Assert.True(ScoreKeeper.instance.raceTime > 1f);
+        Host.Run(1.6f);
+        Assert.True(ScoreKeeper.instance.raceTime > 1.5f);
         Assert.Equal("1", Game.Text(Game.Find<AdjustUIMode>(), "raceText"));
+        Assert.Equal(4.85f, ZigZag.instance.speed, 3);
 
         float green = camera.backgroundColor.g;
         Contact("SpeedUp");
-        Assert.Equal(5.4f, ZigZag.instance.speed, 3);
+        Assert.Equal(5.25f, ZigZag.instance.speed, 3);
         Host.Step();
         Assert.True(camera.backgroundColor.g > green);
         Contact("SlowDown");
-        Assert.Equal(4.6f, ZigZag.instance.speed, 3);
+        Assert.Equal(4.45f, ZigZag.instance.speed, 3);
         Assert.Equal(0.75f, camera.backgroundColor.r, 2);
         Host.Run(0.6f);
-        Assert.Equal(289f * (4.6f - 2.5f) / 6.5f, Game.Get<RectTransform>(Game.Find<SpeedIndicator>(), "indicatorBar").sizeDelta.x, 1);
+        Assert.Equal(289f * (4.45f - 2.5f) / 6.5f, Game.Get<RectTransform>(Game.Find<SpeedIndicator>(), "indicatorBar").sizeDelta.x, 1);
         Host.Run(1f);
-        Assert.Equal(4.45f, ZigZag.instance.speed, 3);
+        Assert.Equal(4.3f, ZigZag.instance.speed, 3);
 
         Contact("FinishLine");
         GameOverMenuScript menu = Game.MenuIn();
@@ -508,14 +510,14 @@ public class JobTests
         Host.Run(1f);
         GameOverMenuScript menu = Game.Die();
         Assert.True(Named("Android").activeSelf);
-        float low = 0f, high = 0f;
+        System.Collections.Generic.List<float> heights = new System.Collections.Generic.List<float>();
         for (int i = 0; i < 240; i++)
         {
             Host.Step();
-            low = System.Math.Min(low, Named("TextBoxes").GetComponent<RectTransform>().anchoredPosition.y);
-            high = System.Math.Max(high, Named("TextBoxes").GetComponent<RectTransform>().anchoredPosition.y);
+            heights.Add(Named("TextBoxes").GetComponent<RectTransform>().anchoredPosition.y);
         }
-        Assert.True(low < -45f && high > 45f);
+        Assert.Contains(-50f, heights);
+        Assert.Contains(50f, heights);
     }
 
     [Fact]
