@@ -9,10 +9,6 @@ using UnityEngine.UI;
 /// so the contacts are delivered here as the engine would send them.
 /// </summary>
 public static class Program {
-	static T Get<T>(object target, string field) {
-		return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-	}
-
 	public static int Main() {
 		Scenes.Register();
 		SceneManager.LoadScene("Splash");
@@ -20,7 +16,7 @@ public static class Program {
 
 		Collider tip = HitHandler.instance.GetComponent<Collider>();
 		UnityEngine.Object.FindObjectsOfType<PressPlay>()[0].Play();
-		for (int frame = 1; frame <= 60 * 20 && !Get<GameObject>(HitHandler.instance, "gameOverMenu").activeSelf; frame++) {
+		for (int frame = 1; frame <= 60 * 20 && !Scenes.Get<GameObject>(HitHandler.instance, "gameOverMenu").activeSelf; frame++) {
 			if (frame % 30 == 0) {
 				ZigZag.instance.Switch();
 			}
@@ -45,15 +41,15 @@ public static class Program {
 		}
 
 		GameOverMenuScript gameOver = UnityEngine.Object.FindObjectsOfType<GameOverMenuScript>()[0];
-		Button[] buttons = Get<Button[]>(gameOver, "buttons");
+		Button[] buttons = Scenes.Get<Button[]>(gameOver, "buttons");
 		while (!buttons[0].interactable && Time.time < 60f) {
 			Host.Step();
 		}
 		Console.WriteLine("Game over");
-		Console.WriteLine("  score: " + Get<Text>(gameOver, "scoreText").text);
-		Console.WriteLine("  best: " + Get<Text>(gameOver, "bestScoreText").text);
-		Console.WriteLine("  level: " + Get<Text>(gameOver, "levelLabel").text);
-		Console.WriteLine("  new high score: " + (Get<GameObject>(gameOver, "highScoreLabel").activeSelf ? "yes" : "no"));
+		Console.WriteLine("  score: " + Scenes.Get<Text>(gameOver, "scoreText").text);
+		Console.WriteLine("  best: " + Scenes.Get<Text>(gameOver, "bestScoreText").text);
+		Console.WriteLine("  level: " + Scenes.Get<Text>(gameOver, "levelLabel").text);
+		Console.WriteLine("  new high score: " + (Scenes.Get<GameObject>(gameOver, "highScoreLabel").activeSelf ? "yes" : "no"));
 		return buttons[0].interactable ? 0 : 1;
 	}
 }

@@ -34,6 +34,11 @@ public static class Scenes {
 		return target;
 	}
 
+	/// <summary>Reads a serialized field, private or not.</summary>
+	public static T Get<T>(object target, string field) {
+		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+	}
+
 	static T Add<T>(GameObject go, params object[] fields) where T : Component {
 		return Set(go.AddComponent<T>(), fields);
 	}

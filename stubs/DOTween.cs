@@ -108,7 +108,12 @@ namespace DG.Tweening {
 		internal void Finish() {
 			if (active) {
 				active = false;
-				onComplete?.Invoke();
+				try {
+					onComplete?.Invoke();
+				}
+				catch (Exception e) {
+					Debug.LogError(e);
+				}
 			}
 		}
 	}

@@ -46,7 +46,7 @@ public static class Game {
 	/// <summary>Starts GameCore with the listed level accepted, as the level menu does.</summary>
 	public static void StartLevel(string level) {
 		Start();
-		ListedLevel listed = Array.Find(Get<RectTransform[]>(Find<LevelMenuScript>(true), "levelList"), entry => entry.name == level).GetComponent<ListedLevel>();
+		ListedLevel listed = Array.Find(Scenes.Get<RectTransform[]>(Find<LevelMenuScript>(true), "levelList"), entry => entry.name == level).GetComponent<ListedLevel>();
 		listed.Press();
 		LevelDescPopup.instance.Accept();
 		Host.Run(0.3f);
@@ -59,12 +59,8 @@ public static class Game {
 		return found == null ? null : found.GetComponent<T>();
 	}
 
-	public static T Get<T>(object target, string field) {
-		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
-	}
-
 	public static string Text(object target, string field) {
-		return Get<UnityEngine.UI.Text>(target, field).text;
+		return Scenes.Get<UnityEngine.UI.Text>(target, field).text;
 	}
 
 	/// <summary>Calls a private method of a script, as the engine or a UI event would.</summary>
@@ -102,7 +98,7 @@ public static class Game {
 	public static GameOverMenuScript MenuIn() {
 		GameOverMenuScript menu = Find<GameOverMenuScript>();
 		Host.Run(2f);
-		Assert.True(Get<UnityEngine.UI.Button[]>(menu, "buttons")[0].interactable);
+		Assert.True(Scenes.Get<UnityEngine.UI.Button[]>(menu, "buttons")[0].interactable);
 		return menu;
 	}
 }

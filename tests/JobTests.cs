@@ -38,7 +38,7 @@ public class JobTests {
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.True(Social.localUser.authenticated);
 		Assert.True(Achievements.instance.gatekeeperUnlocked);
-		Assert.True(Game.Get<InterstitialAd>(AdLoader.instance, "interstitialAd").IsLoaded());
+		Assert.True(Scenes.Get<InterstitialAd>(AdLoader.instance, "interstitialAd").IsLoaded());
 		Assert.Contains("\"startCount\":3", File.ReadAllText(Path.Combine(Game.Data, "gs.s")));
 		Assert.Equal("GameCore", SceneManager.GetActiveScene().name);
 		Assert.NotNull(Game.Find<BonusBorder>());
@@ -96,10 +96,10 @@ public class JobTests {
 		Assert.Equal(score.ToString(), Game.Text(menu, "scoreText"));
 		Assert.Equal("3", Game.Text(menu, "bestScoreText"));
 		Assert.Equal("Survival", Game.Text(menu, "levelLabel"));
-		Assert.True(Game.Get<GameObject>(menu, "highScoreLabel").activeSelf);
+		Assert.True(Scenes.Get<GameObject>(menu, "highScoreLabel").activeSelf);
 		Assert.Equal("{\"score\":" + score + "}", File.ReadAllText(Path.Combine(Game.Data, "s.s")));
 		Assert.Equal(new long[] { score }, Social.scores["YOUR_ENDLESS_LEADERBOARD_ID"]);
-		Assert.Equal(0.4f, Game.Get<CanvasGroup>(menu, "backgroundOverlay").alpha, 3);
+		Assert.Equal(0.4f, Scenes.Get<CanvasGroup>(menu, "backgroundOverlay").alpha, 3);
 
 		menu.ChallengesButton();
 		Assert.False(menu.gameObject.activeSelf);
@@ -119,7 +119,7 @@ public class JobTests {
 		Game.Die().ChallengesButton();
 		Host.Run(1f);
 		LevelMenuScript levels = Game.Find<LevelMenuScript>();
-		RectTransform[] list = Game.Get<RectTransform[]>(levels, "levelList");
+		RectTransform[] list = Scenes.Get<RectTransform[]>(levels, "levelList");
 		Assert.Equal(0f, list[4].anchoredPosition.x);
 		Assert.Equal(540f, list[5].anchoredPosition.x);
 
@@ -127,12 +127,12 @@ public class JobTests {
 		Host.Run(1f);
 		Assert.Equal(-540f, list[0].anchoredPosition.x);
 		Assert.Equal(0f, list[9].anchoredPosition.x);
-		Assert.False(Game.Get<Button>(levels, "nextButton").interactable);
+		Assert.False(Scenes.Get<Button>(levels, "nextButton").interactable);
 		levels.PrevPage();
 		Host.Run(1f);
 		Assert.Equal(0f, list[0].anchoredPosition.x);
 		Assert.Equal(540f, list[9].anchoredPosition.x);
-		Assert.False(Game.Get<Button>(levels, "prevButton").interactable);
+		Assert.False(Scenes.Get<Button>(levels, "prevButton").interactable);
 
 		list[4].GetComponent<ListedLevel>().Press();
 		Host.Run(0.5f);
@@ -195,7 +195,7 @@ public class JobTests {
 		Assert.Equal(4.45f, ZigZag.instance.speed, 3);
 		Assert.Equal(0.75f, camera.backgroundColor.r, 2);
 		Host.Run(0.6f);
-		Assert.Equal(289f * (4.45f - 2.5f) / 6.5f, Game.Get<RectTransform>(Game.Find<SpeedIndicator>(), "indicatorBar").sizeDelta.x, 1);
+		Assert.Equal(289f * (4.45f - 2.5f) / 6.5f, Scenes.Get<RectTransform>(Game.Find<SpeedIndicator>(), "indicatorBar").sizeDelta.x, 1);
 		Host.Run(1f);
 		Assert.Equal(4.3f, ZigZag.instance.speed, 3);
 
@@ -307,15 +307,15 @@ public class JobTests {
 		Assert.True(Social.localUser.authenticated);
 		Assert.True(GSettings.instance.gPlayAutomaticLogin);
 
-		System.Array.Find(Game.Get<RectTransform[]>(Game.Find<LevelMenuScript>(true), "levelList"), entry => entry.name == "Race 2").GetComponent<ListedLevel>().Press();
+		System.Array.Find(Scenes.Get<RectTransform[]>(Game.Find<LevelMenuScript>(true), "levelList"), entry => entry.name == "Race 2").GetComponent<ListedLevel>().Press();
 		Assert.Contains("Leaderboard LEADERBOARD_RACE_2: no scores", Game.Output(button.ShowListedLevelLeaderboard));
 	}
 
 	[Fact]
 	public void Job11_AdsLoadShowOnMenusHideInPlayAndReload() {
 		Game.Start();
-		BannerView banner = Game.Get<BannerView>(AdLoader.instance, "bannerAd");
-		InterstitialAd interstitial = Game.Get<InterstitialAd>(AdLoader.instance, "interstitialAd");
+		BannerView banner = Scenes.Get<BannerView>(AdLoader.instance, "bannerAd");
+		InterstitialAd interstitial = Scenes.Get<InterstitialAd>(AdLoader.instance, "interstitialAd");
 		Assert.True(banner.loaded);
 		Assert.False(banner.shown);
 		Assert.True(interstitial.loaded);
@@ -327,7 +327,7 @@ public class JobTests {
 		menu.NewGame();
 		Host.Run(0.3f);
 		Assert.False(banner.shown);
-		InterstitialAd reloaded = Game.Get<InterstitialAd>(AdLoader.instance, "interstitialAd");
+		InterstitialAd reloaded = Scenes.Get<InterstitialAd>(AdLoader.instance, "interstitialAd");
 		Assert.NotSame(interstitial, reloaded);
 		Assert.True(reloaded.loaded);
 
@@ -351,7 +351,7 @@ public class JobTests {
 		button.Press();
 		Assert.False(GSettings.instance.showAds);
 		Assert.False(button.gameObject.activeSelf);
-		Assert.True(Game.Get<BannerView>(AdLoader.instance, "bannerAd").destroyed);
+		Assert.True(Scenes.Get<BannerView>(AdLoader.instance, "bannerAd").destroyed);
 		Assert.Contains("\"showAds\":false", File.ReadAllText(Path.Combine(Game.Data, "gs.s")));
 		Assert.True(InAppPurchasing.instance.AreAdsDisabled());
 		Assert.Equal("OWNED", InAppPurchasing.instance.ProductPrice("remove_ads"));
@@ -380,14 +380,14 @@ public class JobTests {
 		Game.Launch();
 		VolumeButton button = Game.Find<VolumeButton>();
 		Assert.Equal(0f, AudioListener.volume);
-		Assert.True(Game.Get<GameObject>(button, "volumeOff").activeSelf);
-		Assert.False(Game.Get<GameObject>(button, "volumeOn").activeSelf);
+		Assert.True(Scenes.Get<GameObject>(button, "volumeOff").activeSelf);
+		Assert.False(Scenes.Get<GameObject>(button, "volumeOn").activeSelf);
 
 		button.ToggleMute();
 		Assert.Equal(1f, AudioListener.volume);
 		Assert.False(GSettings.instance.mute);
-		Assert.False(Game.Get<GameObject>(button, "volumeOff").activeSelf);
-		Assert.True(Game.Get<GameObject>(button, "volumeOn").activeSelf);
+		Assert.False(Scenes.Get<GameObject>(button, "volumeOff").activeSelf);
+		Assert.True(Scenes.Get<GameObject>(button, "volumeOn").activeSelf);
 	}
 
 	[Fact]
@@ -466,8 +466,8 @@ public class JobTests {
 		Host.Run(0.2f);
 		Assert.True(Named("RaceUI").activeSelf);
 		Assert.Null(Named("PointsUI"));
-		Assert.Same(Game.Get<Text>(Game.Find<AdjustUIMode>(), "raceText"), ScoreKeeper.instance.scoreText);
-		Assert.Equal(289f * 2.5f / 6.5f, Game.Get<RectTransform>(Game.Find<SpeedIndicator>(), "indicatorBar").sizeDelta.x, 1);
+		Assert.Same(Scenes.Get<Text>(Game.Find<AdjustUIMode>(), "raceText"), ScoreKeeper.instance.scoreText);
+		Assert.Equal(289f * 2.5f / 6.5f, Scenes.Get<RectTransform>(Game.Find<SpeedIndicator>(), "indicatorBar").sizeDelta.x, 1);
 		Assert.Equal(0f, Named("Fader").GetComponent<Image>().color.a);
 		Assert.Equal(1f, Game.Find<Camera>().rect.height);
 		Image play = Named("PlayButton").GetComponent<Image>();

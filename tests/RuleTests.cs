@@ -155,11 +155,11 @@ public class RuleTests {
 	public void GameOver_RaceKeepsOnlyAFasterFinishedTime() {
 		GameOverMenuScript menu = EndLevel("Race 2", 0.1f, true);
 		Assert.Equal("0.1s", Game.Text(menu, "bestScoreText"));
-		Assert.False(Game.Get<GameObject>(menu, "highScoreLabel").activeSelf);
+		Assert.False(Scenes.Get<GameObject>(menu, "highScoreLabel").activeSelf);
 		Assert.Equal(0.1f, Saved("Race 2"));
 
 		menu = EndLevel("Race 2", 100f, true);
-		Assert.True(Game.Get<GameObject>(menu, "highScoreLabel").activeSelf);
+		Assert.True(Scenes.Get<GameObject>(menu, "highScoreLabel").activeSelf);
 		Assert.Equal(ScoreKeeper.instance.raceTime, Saved("Race 2"));
 
 		menu = EndLevel("Race 2", null, false);
@@ -172,7 +172,7 @@ public class RuleTests {
 		GameOverMenuScript menu = EndLevel("Dodge 2", 0f, true);
 		Assert.Equal("FLAWLESS", Game.Text(menu, "scoreText"));
 		Assert.Equal("FLAWLESS", Game.Text(menu, "bestScoreText"));
-		Assert.False(Game.Get<GameObject>(menu, "highScoreLabel").activeSelf);
+		Assert.False(Scenes.Get<GameObject>(menu, "highScoreLabel").activeSelf);
 
 		menu = EndLevel("Dodge 2", 3f, true, 1);
 		Assert.Equal("1", Game.Text(menu, "scoreText"));
@@ -288,7 +288,7 @@ public class RuleTests {
 
 		InAppPurchasing.instance.BuyItem("remove_ads");
 		Assert.False(GSettings.instance.showAds);
-		Assert.True(Game.Get<InterstitialAd>(AdLoader.instance, "interstitialAd").destroyed);
+		Assert.True(Scenes.Get<InterstitialAd>(AdLoader.instance, "interstitialAd").destroyed);
 		Assert.True(InAppPurchasing.instance.AreAdsDisabled());
 	}
 }

@@ -319,43 +319,48 @@ namespace UnityEngine {
 				return;
 			}
 			loading = true;
-			while (loads.Count > 0) {
-				KeyValuePair<string, LoadSceneMode> load = loads.Dequeue();
-				int index = scenes.IndexOf(load.Key);
-				if (index < 0) {
-					Debug.LogError("Scene '" + load.Key + "' is not in the build");
-					continue;
+			try {
+				while (loads.Count > 0) {
+					KeyValuePair<string, LoadSceneMode> load = loads.Dequeue();
+					LoadScene(load.Key, load.Value);
 				}
-				if (load.Value == LoadSceneMode.Single) {
-					foreach (GameObject go in objects.ToArray()) {
-						if (go.transform.parent is null && !go.dontDestroy) {
-							DestroyNow(go);
-						}
-					}
-					activeScene = new Scene(index, load.Key);
-				}
-				int first = objects.Count;
-				building = true;
-				try {
-					builders[index]();
-				}
-				finally {
-					building = false;
-				}
-				foreach (GameObject go in objects.GetRange(first, objects.Count - first)) {
-					if (go.transform.parent is null && go.active) {
-						Activate(go, true);
+			}
+			finally {
+				loading = false;
+				building = false;
+			}
+		}
+
+		static void LoadScene(string name, LoadSceneMode mode) {
+			int index = scenes.IndexOf(name);
+			if (index < 0) {
+				Debug.LogError("Scene '" + name + "' is not in the build");
+				return;
+			}
+			if (mode == LoadSceneMode.Single) {
+				foreach (GameObject go in objects.ToArray()) {
+					if (go.transform.parent is null && !go.dontDestroy) {
+						DestroyNow(go);
 					}
 				}
-				if (load.Value == LoadSceneMode.Single) {
-					foreach (MonoBehaviour script in Scripts()) {
-						if (!script.destroyed && Method(script.GetType(), "OnLevelWasLoaded") != null) {
-							Call(script, "OnLevelWasLoaded", index);
-						}
+				activeScene = new Scene(index, name);
+			}
+			int first = objects.Count;
+			building = true;
+			builders[index]();
+			building = false;
+			foreach (GameObject go in objects.GetRange(first, objects.Count - first)) {
+				if (go.transform.parent is null && go.active) {
+					Activate(go, true);
+				}
+			}
+			if (mode == LoadSceneMode.Single) {
+				foreach (MonoBehaviour script in Scripts()) {
+					if (!script.destroyed && Method(script.GetType(), "OnLevelWasLoaded") != null) {
+						Call(script, "OnLevelWasLoaded", index);
 					}
 				}
 			}
-			loading = false;
 		}
 	}
 }
