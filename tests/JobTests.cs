@@ -213,8 +213,9 @@ public class JobTests {
 	public void Job07_DodgeLevelCountsHitsAndKeepsTheCount() {
 		Game.StartLevel("Dodge 1");
 		Game.Find<PressPlay>().Play();
-		Contact("Cube");
-		Contact("Cube");
+		System.Collections.Generic.List<GameObject> cubes = Host.objects.FindAll(go => go.name == "Cube");
+		Game.Touch(cubes[0].transform);
+		Game.Touch(cubes[1].transform);
 		Contact("FinishLine");
 		GameOverMenuScript menu = Game.MenuIn();
 

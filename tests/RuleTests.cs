@@ -137,7 +137,7 @@ public class RuleTests {
 		Game.Find<PressPlay>().Play();
 		Host.Run(0.5f);
 		for (int i = 0; i < hits; i++) {
-			Game.Touch(Host.objects.Find(go => go.name == "Cube" && go.GetComponent<HitObject>() != null).transform);
+			Game.Touch(Host.objects.FindAll(go => go.name == "Cube")[i].transform);
 		}
 		if (!finish) {
 			return Game.Die();
