@@ -38,9 +38,9 @@ public static class Game {
 		Host.Run(seconds);
 	}
 
-	public static void Start(float seconds = 0.1f) {
+	public static void Start() {
 		Fresh();
-		Launch(seconds);
+		Launch();
 	}
 
 	/// <summary>Starts GameCore with the listed level accepted, as the level menu does.</summary>
