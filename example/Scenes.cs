@@ -81,7 +81,7 @@ public static class Scenes {
 		return Add<HitObject>(Trigger(name, parent, x, z), "action", action);
 	}
 
-	// DotweenSwitch, GateOpener and BonusBorder take the trigger's own parts.
+	// DotweenSwitch and GateOpener take the trigger's own parts.
 	static object[] Parts(GameObject go, params object[] more) {
 		object[] parts = { "soundFX", go.GetComponent<AudioSource>(), "thisMR", go.GetComponent<MeshRenderer>(), "thisC", go.GetComponent<SphereCollider>() };
 		object[] all = new object[parts.Length + more.Length];
@@ -299,8 +299,8 @@ public static class Scenes {
 		DotweenScaler scaler = Add<DotweenScaler>(Make("Scaler", null, true, 1f, 45f), "targetSize", new Vector3(2f, 2f, 2f), "duration", 1f, "autoPlay", false);
 		DotweenSwitch Switch(string name, float z, DotweenSwitch.TweenType tweenType, bool play) {
 			GameObject go = Trigger(name, null, 0f, z);
-			return Add<DotweenSwitch>(go, "type", tweenType, "stopOrPlay", play, "dotweenMover", mover, "dotweenRotater", rotater, "dotweenScaler", scaler,
-				"pickupFX", go.GetComponent<ParticleSystem>(), "soundFX", go.GetComponent<AudioSource>(), "thisMR", go.GetComponent<MeshRenderer>(), "thisC", go.GetComponent<SphereCollider>());
+			return Add<DotweenSwitch>(go, Parts(go, "type", tweenType, "stopOrPlay", play, "dotweenMover", mover, "dotweenRotater", rotater, "dotweenScaler", scaler,
+				"pickupFX", go.GetComponent<ParticleSystem>()));
 		}
 		Switch("MoveSwitch", 33f, DotweenSwitch.TweenType.Move, true);
 		Switch("RotateSwitch", 38f, DotweenSwitch.TweenType.Rotate, false);
