@@ -69,10 +69,9 @@ public class LevelMenuScript : MonoBehaviour
             }
         }
 
-        // The page shows entries from currentIteration up to five more; levelList needs at least
-        // that many entries.
+        // The page shows entries from currentIteration up to five more, fewer at the list's end.
         int pageEnd = currentIteration + 5;
-        for (int i = currentIteration; i < pageEnd; i++)
+        for (int i = currentIteration; i < pageEnd && i < levelList.Length; i++)
         {
             if (levelList[i].gameObject.activeInHierarchy)
             {
@@ -141,7 +140,7 @@ public class LevelMenuScript : MonoBehaviour
             }
 
             int pageEnd = currentIteration + 5;
-            for (int i = currentIteration; i < pageEnd; i++)
+            for (int i = currentIteration; i < pageEnd && i < levelList.Length; i++)
             {
                 if (levelList[i].gameObject.activeInHierarchy)
                 {
@@ -153,9 +152,9 @@ public class LevelMenuScript : MonoBehaviour
         }
         else
         {
-            // Slides the current five out to the right, then walks back down through the previous
+            // Slides the current page out to the right, then walks back down through the previous
             // five.
-            for (int i = currentIteration - 1; i > currentIteration - 6; i--)
+            for (int i = currentIteration - 1; i >= (currentIteration - 1) / 5 * 5; i--)
             {
                 if (levelList[i].gameObject.activeInHierarchy)
                 {
@@ -164,6 +163,8 @@ public class LevelMenuScript : MonoBehaviour
                 }
             }
 
+            // A short last page counts as a full one from here.
+            currentIteration = (currentIteration + 4) / 5 * 5;
             // Going back five from currentIteration 10 gives a loop from index 4 down to 0.
             int pageEnd = currentIteration - 10;
             for (int i = currentIteration - 6; i >= pageEnd; i--)

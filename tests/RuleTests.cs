@@ -6,6 +6,7 @@ using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
@@ -291,4 +292,29 @@ public class RuleTests {
 		Assert.True(Scenes.Get<InterstitialAd>(AdLoader.instance, "interstitialAd").destroyed);
 		Assert.True(InAppPurchasing.instance.AreAdsDisabled());
 	}
+
+	[Fact]
+	public void LevelMenuScript_PagesToAShortLastPageAndBack() {
+		Game.Start();
+		LevelMenuScript levels = Game.Find<LevelMenuScript>(true);
+		RectTransform[] list = Scenes.Get<RectTransform[]>(levels, "levelList")[..7];
+		Scenes.Set(levels, "levelList", list);
+		Game.Die().ChallengesButton();
+		Host.Run(1f);
+		levels.NextPage();
+		Host.Run(1f);
+		Assert.Equal(-540f, list[4].anchoredPosition.x);
+		Assert.Equal(0f, list[6].anchoredPosition.x);
+		Assert.False(Scenes.Get<Button>(levels, "nextButton").interactable);
+		Assert.True(Scenes.Get<Button>(levels, "prevButton").interactable);
+
+		levels.PrevPage();
+		Host.Run(1f);
+		Assert.Equal(0f, list[4].anchoredPosition.x);
+		Assert.Equal(540f, list[5].anchoredPosition.x);
+		Assert.Equal(540f, list[6].anchoredPosition.x);
+		Assert.False(Scenes.Get<Button>(levels, "prevButton").interactable);
+		Assert.True(Scenes.Get<Button>(levels, "nextButton").interactable);
+	}
+
 }
