@@ -34,27 +34,26 @@ public class DotweenMover : MonoBehaviour
   }
   public void Play()
   {
-    // Additive mode adds the offset to the current world position, even when localMove is set.
+    // Additive mode adds the offset to the current position, the local one when localMove is set.
+    Vector3 target = targetLocation;
     if (additiveCoords)
     {
-      Vector3 curentPos = transform.position;
-      // The offset is overwritten with the result, so each later Play moves further by the
-      // original offset plus accumulated targets.
-      targetLocation = new Vector3(curentPos.x + targetLocation.x, curentPos.y + targetLocation.y, curentPos.z + targetLocation.z);
+      Vector3 curentPos = localMove ? transform.localPosition : transform.position;
+      target = new Vector3(curentPos.x + targetLocation.x, curentPos.y + targetLocation.y, curentPos.z + targetLocation.z);
     }
     if(localMove)
     {
       if (useCustomEasing)
-        transform.DOLocalMove(targetLocation, duration).SetEase(customEasing).SetLoops(loops);
+        transform.DOLocalMove(target, duration).SetEase(customEasing).SetLoops(loops);
       else
-        transform.DOLocalMove(targetLocation, duration).SetEase(presetEasing).SetLoops(loops);
+        transform.DOLocalMove(target, duration).SetEase(presetEasing).SetLoops(loops);
     }
     else
     {
       if (useCustomEasing)
-        transform.DOMove(targetLocation, duration).SetEase(customEasing).SetLoops(loops);
+        transform.DOMove(target, duration).SetEase(customEasing).SetLoops(loops);
       else
-        transform.DOMove(targetLocation, duration).SetEase(presetEasing).SetLoops(loops);
+        transform.DOMove(target, duration).SetEase(presetEasing).SetLoops(loops);
     }
   }
 }

@@ -28,13 +28,12 @@ public class DotweenScaler : MonoBehaviour
   {
     if (additiveSize)
     {
-      // The stored target grows by the current scale on every Play, so repeated plays keep
-      // growing.
-      targetSize += transform.localScale;
+      // Each Play grows the current scale by targetSize once.
+      Vector3 additiveTarget = targetSize + transform.localScale;
       if (useCustomEasing)
-        transform.DOScale(targetSize, duration).SetEase(customEasing).SetLoops(loops);
+        transform.DOScale(additiveTarget, duration).SetEase(customEasing).SetLoops(loops);
       else
-        transform.DOScale(targetSize, duration).SetEase(presetEasing).SetLoops(loops);
+        transform.DOScale(additiveTarget, duration).SetEase(presetEasing).SetLoops(loops);
     }
     else
     {

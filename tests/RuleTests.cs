@@ -317,4 +317,25 @@ public class RuleTests {
 		Assert.True(Scenes.Get<Button>(levels, "nextButton").interactable);
 	}
 
+	[Fact]
+	public void Tweens_AdditivePlaysStepOnceFromWhereThePieceIs() {
+		Game.Start();
+		GameObject parent = new GameObject("Parent");
+		parent.transform.position = new Vector3(0f, 0f, 10f);
+		GameObject piece = new GameObject("Piece");
+		piece.transform.SetParent(parent.transform);
+		piece.transform.localPosition = new Vector3(0f, 0f, 1f);
+		DotweenMover mover = Scenes.Set(piece.AddComponent<DotweenMover>(), "localMove", true, "additiveCoords", true, "targetLocation", new Vector3(1f, 0f, 0f), "duration", 0.5f);
+		DotweenScaler scaler = Scenes.Set(piece.AddComponent<DotweenScaler>(), "additiveSize", true, "targetSize", new Vector3(1f, 1f, 1f), "duration", 0.5f);
+		Host.Run(0.6f);
+		Assert.True(Vector3.Distance(new Vector3(1f, 0f, 1f), piece.transform.localPosition) < 0.001f);
+		Assert.Equal(2f, piece.transform.localScale.x, 3);
+
+		// Played again, as a switch does after autoplay.
+		mover.Play();
+		scaler.Play();
+		Host.Run(0.6f);
+		Assert.True(Vector3.Distance(new Vector3(2f, 0f, 1f), piece.transform.localPosition) < 0.001f);
+		Assert.Equal(3f, piece.transform.localScale.x, 3);
+	}
 }
