@@ -54,6 +54,7 @@ public class TakeScreenshot : MonoBehaviour
     Destroy(rT);
 
     byte[] bytes = screenshot.EncodeToPNG();
+    Destroy(screenshot);
 
     // File names carry the time to the second, so two captures in one second write to the same
     // file.
