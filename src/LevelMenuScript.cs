@@ -154,7 +154,8 @@ public class LevelMenuScript : MonoBehaviour
         {
             // Slides the current page out to the right, then walks back down through the previous
             // five.
-            for (int i = currentIteration - 1; i >= (currentIteration - 1) / 5 * 5; i--)
+            int pageStart = (currentIteration - 1) / 5 * 5;
+            for (int i = currentIteration - 1; i >= pageStart; i--)
             {
                 if (levelList[i].gameObject.activeInHierarchy)
                 {
@@ -164,7 +165,7 @@ public class LevelMenuScript : MonoBehaviour
             }
 
             // A short last page counts as a full one from here.
-            currentIteration = (currentIteration + 4) / 5 * 5;
+            currentIteration = pageStart + 5;
             // Going back five from currentIteration 10 gives a loop from index 4 down to 0.
             int pageEnd = currentIteration - 10;
             for (int i = currentIteration - 6; i >= pageEnd; i--)
