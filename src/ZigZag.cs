@@ -117,7 +117,7 @@ public class ZigZag : MonoBehaviour
         endLocation.eulerAngles = new Vector3(0f,facingLeft ? 45:315,0f);
         facingLeft = !facingLeft;
 
-        var tempLine = ((GameObject)Instantiate(line,endLocation.position,endLocation.rotation));
+        var tempLine = Instantiate(line,endLocation.position,endLocation.rotation);
         previousLines.Add(tempLine);
 
         tempLine.transform.SetParent(lastLine);
@@ -158,7 +158,7 @@ public class ZigZag : MonoBehaviour
         endLocation.eulerAngles = new Vector3(0f,facingLeft ? 45:315,0f);
         facingLeft = !facingLeft;
 
-        var tempLine = ((GameObject)Instantiate(line,endLocation.position,endLocation.rotation));
+        var tempLine = Instantiate(line,endLocation.position,endLocation.rotation);
         previousLines.Add(tempLine);
 
         tempLine.transform.SetParent(lastLine);
@@ -198,7 +198,7 @@ public class ZigZag : MonoBehaviour
 
         Destroy(stretchLine);
 
-        var lastLine = ((GameObject)Instantiate(line,position,endLocation.rotation));
+        var lastLine = Instantiate(line,position,endLocation.rotation);
         previousLines.Add(lastLine);
 
         //Setup last Line for the next iteration
