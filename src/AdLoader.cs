@@ -79,7 +79,7 @@ public class AdLoader : MonoBehaviour {
 		string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
 		bannerAd = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
-		bannerAd.OnAdFailedToLoad += BannedFailedToLoad;
+		bannerAd.OnAdFailedToLoad += BannerFailedToLoad;
 
 		bannerAd.LoadAd(BuildAdRequest());
 		// The banner loads hidden and appears only when ShowBannerAd is called.
@@ -87,7 +87,7 @@ public class AdLoader : MonoBehaviour {
 
 	}
 
-	void BannedFailedToLoad(object sender, AdFailedToLoadEventArgs e) { // Flag to refresh
+	void BannerFailedToLoad(object sender, AdFailedToLoadEventArgs e) { // Flag to refresh
 		bannerNeedsRefreshing = true;
 	}
 
