@@ -6,8 +6,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, started as the table says.</summary>
-public class JobTests {
+/// <summary>One test for each of the game's features, started the way a player starts it.</summary>
+public class FeatureTests {
 	static GameObject Named(string name) {
 		return Host.objects.Find(go => go.name == name && go.activeInHierarchy);
 	}
@@ -17,7 +17,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job01_LaunchLoadsTheSavesSignsInAndAddsTheLevelScene() {
+	public void LaunchLoadsTheSavesSignsInAndAddsTheLevelScene() {
 		Game.Fresh();
 		Scores.instance.score = 12;
 		SaveAndLoad.SaveScore();
@@ -45,7 +45,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_SurvivalRoundGrowsTurnsScoresSpawnsAndEndsOnAnObstacle() {
+	public void SurvivalRoundGrowsTurnsScoresSpawnsAndEndsOnAnObstacle() {
 		Game.Start();
 		Game.Find<PressPlay>().Play();
 		Contact("StartAssembly");
@@ -82,7 +82,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_GameOverShowsSavesReportsAndGoesOn() {
+	public void GameOverShowsSavesReportsAndGoesOn() {
 		Game.Fresh();
 		Scores.instance.score = 3;
 		SaveAndLoad.SaveScore();
@@ -114,7 +114,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job04_LevelMenuPagesDescribesAndAcceptsALevel() {
+	public void LevelMenuPagesDescribesAndAcceptsALevel() {
 		Game.Start();
 		Game.Die().ChallengesButton();
 		Host.Run(1f);
@@ -163,7 +163,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job05_PointsLevelShowsTheFractionAndKeepsTheBest() {
+	public void PointsLevelShowsTheFractionAndKeepsTheBest() {
 		Game.StartLevel("Points 1");
 		Game.Find<PressPlay>().Play();
 		Contact("Bonus");
@@ -177,7 +177,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_RaceLevelTimesChangesSpeedAndKeepsTheTime() {
+	public void RaceLevelTimesChangesSpeedAndKeepsTheTime() {
 		Game.StartLevel("Race 1");
 		Game.Find<PressPlay>().Play();
 		Camera camera = Game.Find<Camera>();
@@ -210,7 +210,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_DodgeLevelCountsHitsAndKeepsTheCount() {
+	public void DodgeLevelCountsHitsAndKeepsTheCount() {
 		Game.StartLevel("Dodge 1");
 		Game.Find<PressPlay>().Play();
 		System.Collections.Generic.List<GameObject> cubes = Host.objects.FindAll(go => go.name == "Cube");
@@ -226,7 +226,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08_LevelPiecesActOnContact() {
+	public void LevelPiecesActOnContact() {
 		Game.Start();
 		ZigZag.instance.Switch();
 		Assert.Equal(0, LifeStats.instance.tapCount);
@@ -269,7 +269,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_AchievementsAreReportedAndSaved() {
+	public void AchievementsAreReportedAndSaved() {
 		Game.Start();
 		Game.Find<PressPlay>().Play();
 		Host.Run(30.5f, 0.1f);
@@ -295,7 +295,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_LeaderboardSignsInWhenNeededThenShowsTheBoard() {
+	public void LeaderboardSignsInWhenNeededThenShowsTheBoard() {
 		Game.Fresh();
 		GSettings.instance.gPlayAutomaticLogin = false;
 		SaveAndLoad.SaveSettings();
@@ -313,7 +313,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_AdsLoadShowOnMenusHideInPlayAndReload() {
+	public void AdsLoadShowOnMenusHideInPlayAndReload() {
 		Game.Start();
 		BannerView banner = Scenes.Get<BannerView>(AdLoader.instance, "bannerAd");
 		InterstitialAd interstitial = Scenes.Get<InterstitialAd>(AdLoader.instance, "interstitialAd");
@@ -338,7 +338,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_RemoveAdsAnswersUnpaidUntilAPurchaseIsProcessed() {
+	public void RemoveAdsAnswersUnpaidUntilAPurchaseIsProcessed() {
 		Game.Start();
 		Game.Die();
 		RemoveAdsButton button = Game.Find<RemoveAdsButton>();
@@ -359,7 +359,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_RatePopupOpensWhenDueAndTheAnswerIsSaved() {
+	public void RatePopupOpensWhenDueAndTheAnswerIsSaved() {
 		Game.Fresh();
 		GSettings.instance.startCount = 3;
 		SaveAndLoad.SaveSettings();
@@ -374,7 +374,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_MuteFollowsTheSavedFlagAndToggles() {
+	public void MuteFollowsTheSavedFlagAndToggles() {
 		Game.Fresh();
 		GSettings.instance.mute = true;
 		SaveAndLoad.SaveSettings();
@@ -392,7 +392,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15_InstructionsShowOnceAndOpenTheModePanel() {
+	public void InstructionsShowOnceAndOpenTheModePanel() {
 		Game.Start();
 		Assert.True(Named("InstructionsOverlay").activeSelf);
 		Assert.True(GSettings.instance.instructionsShown);
@@ -410,7 +410,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job16_ShareSendsTheMessageInAnIntent() {
+	public void ShareSendsTheMessageInAnIntent() {
 		Game.Start();
 		Game.Find<PressPlay>().Play();
 		Contact("BonusBorder");
@@ -424,7 +424,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job17_BackButtonOpensTheQuitPromptAndQuitEnds() {
+	public void BackButtonOpensTheQuitPromptAndQuitEnds() {
 		Game.Start();
 		Assert.Null(Named("QuitPrompt"));
 		Host.PressKey(KeyCode.Escape);
@@ -436,7 +436,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job18_SpaceTakesAScreenshot() {
+	public void SpaceTakesAScreenshot() {
 		Game.Start();
 		Host.PressKey(KeyCode.Space);
 		Host.Step();
@@ -448,7 +448,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job19_CloudBundleRoundTripsAndMergesTheSettings() {
+	public void CloudBundleRoundTripsAndMergesTheSettings() {
 		Game.Fresh();
 		GSettings.instance.mute = true;
 		GSettings.instance.gPlayAutomaticLogin = false;
@@ -462,7 +462,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job20_ScreenFurnitureIsSetUp() {
+	public void ScreenFurnitureIsSetUp() {
 		Game.StartLevel("Race 2");
 		Host.Run(0.2f);
 		Assert.True(Named("RaceUI").activeSelf);
@@ -495,7 +495,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job21_SavesAreJsonFilesAndABadFileKeepsTheValues() {
+	public void SavesAreJsonFilesAndABadFileKeepsTheValues() {
 		Game.Fresh();
 		GSettings.instance.nextRateAsk = 9;
 		SaveAndLoad.SaveSettings();
