@@ -21,9 +21,14 @@ public static class Scenes {
 		Host.RegisterScene("GameCore", GameCore);
 		Host.RegisterScene("Survival", Survival);
 		foreach (string level in Levels) {
-			CurrentLevelInfo.LevelTypes type = (CurrentLevelInfo.LevelTypes)Enum.Parse(typeof(CurrentLevelInfo.LevelTypes), level.Split(' ')[0]);
+			CurrentLevelInfo.LevelTypes type = TypeOf(level);
 			Host.RegisterScene(level, () => Level(type));
 		}
+	}
+
+	// A level's type is the first word of its name.
+	static CurrentLevelInfo.LevelTypes TypeOf(string level) {
+		return (CurrentLevelInfo.LevelTypes)Enum.Parse(typeof(CurrentLevelInfo.LevelTypes), level.Split(' ')[0]);
 	}
 
 	/// <summary>Sets serialized fields, private or not, by name: "field", value, "field", value...</summary>
@@ -100,11 +105,15 @@ public static class Scenes {
 	public static void GameCore() {
 		// Prefabs sit under an inactive holder.
 		Transform prefabs = Make("Prefabs", null, false).transform;
-		GameObject line = Make("Line", prefabs);
-		line.tag = "LinePieces";
-		line.transform.localScale = new Vector3(0.4f, 0.6f, 1f);
-		line.AddComponent<MeshRenderer>();
-		line.AddComponent<BoxCollider>();
+		GameObject LinePiece(Transform parent) {
+			GameObject piece = Make("Line", parent);
+			piece.tag = "LinePieces";
+			piece.transform.localScale = new Vector3(0.4f, 0.6f, 1f);
+			piece.AddComponent<MeshRenderer>();
+			piece.AddComponent<BoxCollider>();
+			return piece;
+		}
+		GameObject line = LinePiece(prefabs);
 		line.AddComponent<StretchLine>().enabled = false;
 		GameObject[] leftWalls = { Hit("Left Wall", prefabs, HitObject.Action.Die, -1.5f).gameObject };
 		GameObject[] rightWalls = { Hit("Right Wall", prefabs, HitObject.Action.Die, 1.5f).gameObject };
@@ -125,11 +134,7 @@ public static class Scenes {
 		}
 
 		// The line: its first piece, and the tip (the player) at the piece's front.
-		GameObject firstPiece = Make("Line");
-		firstPiece.tag = "LinePieces";
-		firstPiece.transform.localScale = new Vector3(0.4f, 0.6f, 1f);
-		firstPiece.AddComponent<MeshRenderer>();
-		firstPiece.AddComponent<BoxCollider>();
+		GameObject firstPiece = LinePiece(null);
 		GameObject tip = Make("Tip", null, true, 0f, 0.5f);
 		tip.tag = "Player";
 		tip.transform.localScale = new Vector3(0.4f, 0.6f, 0.4f);
@@ -138,7 +143,7 @@ public static class Scenes {
 		StretchLine stretchLine = Add<StretchLine>(firstPiece, "target", tip.transform);
 		stretchLine.enabled = false;
 
-		GameObject cameraObject = Make("Main Camera", null, true, 0f, -6f);
+		GameObject cameraObject = Make("Main Camera");
 		cameraObject.transform.position = new Vector3(0f, 5f, -6f);
 		Camera camera = Add<Camera>(cameraObject, "backgroundColor", new Color(0.384f, 0.494f, 0.584f, 0f));
 		moveCamera = Add<MoveCamera>(cameraObject, "target", tip.transform, "zLock", 6f);
@@ -238,7 +243,7 @@ public static class Scenes {
 		for (int i = 0; i < levelList.Length; i++) {
 			string name = i == 0 ? "Survival" : Levels[i - 1];
 			GameObject entry = UI(name, levelMenu.transform, true, 540f, -100f * (i % 5));
-			CurrentLevelInfo.LevelTypes type = i == 0 ? CurrentLevelInfo.LevelTypes.Points : (CurrentLevelInfo.LevelTypes)Enum.Parse(typeof(CurrentLevelInfo.LevelTypes), name.Split(' ')[0]);
+			CurrentLevelInfo.LevelTypes type = i == 0 ? CurrentLevelInfo.LevelTypes.Points : TypeOf(name);
 			Add<ListedLevel>(entry, "type", type, "desc", "The level " + name, "maxAttainableScore", i == 0 ? 0 : 15, "hasLeaderboard", true,
 				"leaderboardID", i == 0 ? "YOUR_ENDLESS_LEADERBOARD_ID" : "LEADERBOARD_" + name.Replace(' ', '_').ToUpper());
 			levelList[i] = (RectTransform)entry.transform;
