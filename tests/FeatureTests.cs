@@ -308,7 +308,7 @@ public class FeatureTests {
 		Assert.True(Social.localUser.authenticated);
 		Assert.True(GSettings.instance.gPlayAutomaticLogin);
 
-		System.Array.Find(Scenes.Get<RectTransform[]>(Game.Find<LevelMenuScript>(true), "levelList"), entry => entry.name == "Race 2").GetComponent<ListedLevel>().Press();
+		Game.Listed("Race 2").Press();
 		Assert.Contains("Leaderboard LEADERBOARD_RACE_2: no scores", Game.Output(button.ShowListedLevelLeaderboard));
 	}
 

@@ -43,11 +43,15 @@ public static class Game {
 		Launch();
 	}
 
+	/// <summary>The level menu's entry for that level.</summary>
+	public static ListedLevel Listed(string level) {
+		return Array.Find(Scenes.Get<RectTransform[]>(Find<LevelMenuScript>(true), "levelList"), entry => entry.name == level).GetComponent<ListedLevel>();
+	}
+
 	/// <summary>Starts GameCore with the listed level accepted, as the level menu does.</summary>
 	public static void StartLevel(string level) {
 		Start();
-		ListedLevel listed = Array.Find(Scenes.Get<RectTransform[]>(Find<LevelMenuScript>(true), "levelList"), entry => entry.name == level).GetComponent<ListedLevel>();
-		listed.Press();
+		Listed(level).Press();
 		LevelDescPopup.instance.Accept();
 		Host.Run(0.3f);
 		Assert.Equal(level, CurrentLevelInfo.instance.levelName);
